@@ -44,9 +44,9 @@ public class SceneTests {
 	public void AimTurnsTowardThePointerAtTheUpgradedSpeedWithinTheArc() {
 		PlayerPrefs.SetInt("RotationSpeed", 2);
 		var turret = Program.Game();
-		Program.Press("touch:0,100");
-		AssertAngle(0, turret);
 		Program.Press("mouse:0,300");
+		AssertAngle(20, turret);
+		Program.Press("touch:0,100");
 		AssertAngle(20, turret);
 		Program.Press("touch:0,300");
 		Program.Press("mouse:0,300");
