@@ -61,7 +61,8 @@ namespace UnityEngine {
 		public static bool mouseHeld, mouseDown;
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
-		public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
+		// A touch is also the left button, as in the engine by default.
+		public static bool GetMouseButton(int button) => button == 0 && (mouseHeld || touchCount > 0);
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 	}
 
