@@ -47,8 +47,8 @@ public class TurrentGunController : MonoBehaviour {
 					RotateTurrent ();
 				}
 			}
-			//if mouse is clicked
-			if (Input.GetMouseButton (0) && CanRotate) {
+			//else if mouse is clicked; a touch is reported as a click too, and aims once
+			else if (Input.GetMouseButton (0) && CanRotate) {
 				RaycastHit ray;
 				
 				if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out ray)) {

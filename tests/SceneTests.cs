@@ -49,6 +49,7 @@ public class SceneTests {
 		Program.Press("touch:0,100");
 		AssertAngle(20, turret);
 		Program.Press("touch:0,300");
+		AssertAngle(40, turret);
 		Program.Press("mouse:0,300");
 		AssertAngle(39.8, turret);
 		for (int i = 0; i < 5; i++) Program.Press("touch:600,300");
