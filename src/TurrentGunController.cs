@@ -72,7 +72,7 @@ public class TurrentGunController : MonoBehaviour {
 
 		//use arctan to get the angle in radians and convert it to degrees
 		//the angle has to be adjusted based on rotation of the turrent
-		float angle = Mathf.Atan2(-dir.y, -dir.x) * 57.29578f +Offset;
+		float angle = Mathf.Atan2(-dir.y, -dir.x) * Mathf.Rad2Deg +Offset;
 		
 		//the rotation needs to be turned into a quaternion to be read by rotation variables
 		//RotateTowards is used to rotate at a controllable speed

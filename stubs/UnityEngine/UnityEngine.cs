@@ -31,6 +31,7 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Rad2Deg = 57.29578f;
 		public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
 		public static float PingPong(float t, float length) => length - Abs((t % (2 * length) + 2 * length) % (2 * length) - length);
 	}
